@@ -147,9 +147,7 @@ public class BusyModule : MonoBehaviour
         }
         else
         {
-            // A busy slot calls itself again with nothing changed, so once isBusy is set this
-            // recursion never ends.
-            Chooser();
+            // A busy slot spawns nothing; destroyMe removes its script.
         }
     }
 

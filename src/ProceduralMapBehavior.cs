@@ -51,6 +51,7 @@ public class ProceduralMapBehavior : MonoBehaviour
                 Destroy(destroyobj);
             }
             blocksList.Clear();
+            currentBlocks = 0;
 
                 var zeroblock = Instantiate(zero);
                 blocksList.Add(zeroblock);

@@ -1,0 +1,6 @@
+public enum driverStatus
+{
+    Neutral,
+    Sleep,
+    Sick
+}

@@ -1,0 +1,7 @@
+public enum matchMoment
+{
+    Ready,
+    Started,
+    Win,
+    Lose
+}
