@@ -95,7 +95,9 @@ public static class Scenes
         pointing.cruscottoLayer = 1 << DashboardLayer;
         var dashboard = Make("Dashboard", car, 0, 0.9f, 1);
         dashboard.layer = DashboardLayer;
-        dashboard.AddComponent<BoxCollider>().size = new Vector3(1.6f, 0.3f, 0.4f);
+        var panel = dashboard.AddComponent<BoxCollider>();
+        panel.isTrigger = true;
+        panel.size = new Vector3(1.6f, 0.3f, 0.4f);
         var rightArm = Make("RightArm", camera, 0.3f, -0.3f, 0.2f);
         pointing.rightArmCCDIK = rightArm.AddComponent<CCDIK>();
         var arm = rightArm.AddComponent<rightArmIK>();
