@@ -25,6 +25,8 @@ public abstract class PlayerTest
 
     protected static void Play(params string[] lines) => Program.Run(new StringReader(string.Join("\n", lines)));
 
+    protected static Transform[] Children(Transform parent) => Enumerable.Range(0, parent.childCount).Select(parent.GetChild).ToArray();
+
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
     // The game times of the printed lines that hold the text.
