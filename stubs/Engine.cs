@@ -62,10 +62,8 @@ namespace UnityEngine
         // Awake and OnEnable for every script of the loaded scene, once it is built.
         internal static void WakeAll()
         {
-            foreach (var g in objects.ToList())
-                if (g.activeInHierarchy)
-                    foreach (var b in g.components.OfType<Behaviour>().ToList())
-                        Wake(b);
+            foreach (var b in Live<Behaviour>())
+                Wake(b);
         }
 
         internal static void Wake(Behaviour b)
@@ -116,7 +114,7 @@ namespace UnityEngine
 
         static void Call(string message)
         {
-            var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>()).Where(b => b.enabled).ToList();
+            var live = Live<Behaviour>().Where(b => b.enabled).ToList();
             foreach (var b in live)
                 if (!b.started && !b.destroyed && b.gameObject.activeInHierarchy)
                 {
@@ -180,17 +178,18 @@ namespace UnityEngine
                     Advance(c);
         }
 
-        internal static IEnumerable<Collider> Colliders() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToList();
+        // The components of the objects active in the hierarchy.
+        internal static List<T> Live<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
         // Pairs that begin to overlap touch: a trigger in the pair makes it OnTriggerEnter, else OnCollisionEnter.
         static void Contacts()
         {
-            var colliders = Colliders().ToArray();
+            var colliders = Live<Collider>();
             foreach (var c in colliders)
                 c.Sample();
             var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < colliders.Length; i++)
-                for (int j = i + 1; j < colliders.Length; j++)
+            for (int i = 0; i < colliders.Count; i++)
+                for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
                     if (!a.Overlaps(b))

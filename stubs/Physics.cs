@@ -104,7 +104,7 @@ namespace UnityEngine
             hitInfo = default;
             float nearest = maxDistance;
             bool hit = false;
-            foreach (var collider in Engine.Colliders().Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
+            foreach (var collider in Engine.Live<Collider>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
             {
                 collider.Sample();
                 float distance = collider.Raycast(ray);
