@@ -141,5 +141,10 @@ public class CityTest : PlayerTest
         Start("MapScene");
         Play("0.1 press Space", "0.15 quit");
         Assert.True(ProceduralMapBehavior.mapSingleton.blocksList.Count > 1);
+
+        // Space in the frame a slot is due to pick, as a new piece makes it busy.
+        Start("MapScene", seed: 0);
+        Play("0.3 press Space", "0.4 quit");
+        Assert.True(ProceduralMapBehavior.mapSingleton.blocksList.Count > 1);
     }
 }
