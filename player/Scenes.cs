@@ -70,8 +70,7 @@ public static class Scenes
 
     static void FraScene()
     {
-        var prefabs = Make("Prefabs");
-        prefabs.SetActive(false);
+        var prefabs = Hidden("Prefabs", null);
 
         // The car, with the driver's dashboard and arms.
         var car = Make("Car", null, 0, 0, -20);
@@ -182,8 +181,7 @@ public static class Scenes
 
     static void MapScene()
     {
-        var prefabs = Make("Prefabs");
-        prefabs.SetActive(false);
+        var prefabs = Hidden("Prefabs", null);
         var map = Make("Map").AddComponent<ProceduralMapBehavior>();
         map.blocks = 12;
         map.blocksList = new List<GameObject>();
@@ -196,8 +194,7 @@ public static class Scenes
 
     static void CityScene()
     {
-        var prefabs = Make("Prefabs");
-        prefabs.SetActive(false);
+        var prefabs = Hidden("Prefabs", null);
         var city = Make("City");
         var builder = city.AddComponent<CityBuilder>();
         builder.cross = Make("Cross", prefabs);
