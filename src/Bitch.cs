@@ -17,12 +17,12 @@ public class Bitch : MonoBehaviour
     {
         if (applyDistortion)
         {
-            // Pushes the car's steering offset toward this character, capped at ±10 per frame of
-            // accumulation.
-            player.problem = Mathf.Clamp(player.problem + attractionAmount * dirx, -10, 10);
             // Direction is the X distance over the trigger radius, clamped to [-1, 1]; it needs a
             // SphereCollider on the same object.
             dirx = Mathf.Clamp((player.transform.position.x - transform.position.x) * -1 / GetComponent<SphereCollider>().radius, -1, 1);
+            // Pushes the car's steering offset toward this character, capped at ±10 per frame of
+            // accumulation.
+            player.problem = Mathf.Clamp(player.problem + attractionAmount * dirx, -10, 10);
         }
     }
 

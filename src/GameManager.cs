@@ -116,18 +116,17 @@ public class GameManager : MonoBehaviour
                     sboccometro = 1;
                     SbratMeterInGameManager.Singleton.SbratValue = sboccometro;
 
-                    // The sound plays once per full meter; stopSbrat clears the flag.
+                    // The sound plays once per full meter, and 3 s later the meter resets and the
+                    // overlay hides; stopSbrat clears the flag.
                     if (!sbratOnce)
                     {
                         RuntimeManager.PlayOneShot(SbrattoSound);
                         print("Sbratting Sound");
                         sbratOnce = true;
+                        Invoke("stopSbrat", 3);
                     }
 
                     sbratto.SetActive(true);
-                    // Scheduled every frame while full, so after 3 s the meter resets and the
-                    // overlay hides.
-                    Invoke("stopSbrat", 3);
                 }
 
                 //SONNO

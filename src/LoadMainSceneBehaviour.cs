@@ -13,7 +13,7 @@ public class LoadMainSceneBehaviour : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Start subscribes to sceneLoaded without ever unsubscribing.
+        // OnDestroy unsubscribes when the loaded scene replaces this one.
         SceneManager.sceneLoaded += OnLoadCallback;
         StartCoroutine(LoadMainScene());
         scriptInitialized = true;
@@ -35,5 +35,10 @@ public class LoadMainSceneBehaviour : MonoBehaviour
 
     void OnLoadCallback(Scene scene, LoadSceneMode sceneMode)
     {
+    }
+
+    void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnLoadCallback;
     }
 }

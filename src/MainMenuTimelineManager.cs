@@ -49,8 +49,8 @@ public class MainMenuTimelineManager : MonoBehaviour
 
         MainMenuPlayableDirector.Pause();
 
-        // If Exit was pressed before the pause point, playback resumes so the pause does not
-        // freeze the quit animation.
+        // If Play or Exit was pressed before the pause point, playback resumes so the pause does
+        // not freeze the outro animation.
         if(exitDuringAnimation == true)
         {
             MainMenuPlayableDirector.Play();
@@ -61,6 +61,7 @@ public class MainMenuTimelineManager : MonoBehaviour
     IEnumerator LoadEnumerator()
     {
         MainMenuPlayableDirector.Play();
+        exitDuringAnimation = true;
 
         // Four seconds assumes the outro animation lasts that long.
         yield return new WaitForSeconds(4f);

@@ -21,8 +21,9 @@ public class ProceduralMapBehavior : MonoBehaviour
     {
         if (mapSingleton != null)
         {
-            // Only the component is removed, yet the starting piece below is still spawned.
+            // Only the component is removed; the map already has its starting piece.
             Destroy(this);
+            return;
         }
         else
         {

@@ -92,4 +92,10 @@ public class RadioSelector : MonoBehaviour
     {
         actualEventInstance.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
     }
+
+    void OnDestroy()
+    {
+        actualEventInstance.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+        actualEventInstance.release();
+    }
 }

@@ -246,7 +246,11 @@ namespace UnityEngine
             else if (obj is Component c)
             {
                 if (c is Behaviour b)
+                {
                     StopCoroutines(b, true);
+                    if (b.awoken)
+                        Send(b, "OnDestroy");
+                }
                 if (!c.gameObject.destroyed)
                     c.gameObject.components.Remove(c);
             }

@@ -45,6 +45,8 @@ namespace FMOD.Studio
                 Debug.Log("Sound " + path + " stopped");
         }
 
+        public void release() => Debug.Log("Sound " + path + " released");
+
         public void setParameterValue(string name, float value) => parameters[name] = value;
     }
 

@@ -18,6 +18,8 @@ public abstract class PlayerTest
 
     protected void Start(string scene, int seed = 1)
     {
+        // The last test's scene goes first, so its OnDestroy lines are not kept.
+        Engine.Reset();
         Console.SetOut(output);
         UnityEngine.Random.InitState(seed);
         Program.Start(scene);

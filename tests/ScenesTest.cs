@@ -83,5 +83,6 @@ public class ScenesTest : PlayerTest
         Assert.True(first == null);
         Assert.NotNull(GameManager.singleton);
         Assert.Equal(matchMoment.Ready, GameManager.singleton.match);
+        Assert.Single(FMOD.Studio.EventInstance.playing);
     }
 }
