@@ -95,7 +95,7 @@ public class RadioSelector : MonoBehaviour
 
     void OnDestroy()
     {
-        actualEventInstance.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+        StopRadio();
         actualEventInstance.release();
     }
 }
