@@ -7,10 +7,10 @@ using UnityEngine;
 public class BusyModule : MonoBehaviour
 {
     public bool isBusy;
-    int counter1;
-    int counter2;
-    int counter3;
-    int counter4;
+    int curvedCounter;
+    int impasseCounter;
+    int straightCounter;
+    int triviumCounter;
 
     void Start()
     {
@@ -160,8 +160,8 @@ public class BusyModule : MonoBehaviour
         switch (lottery)
         {
             case 1:
-                counter1++;
-                if (counter1 < 2)
+                curvedCounter++;
+                if (curvedCounter < 2)
                 {
                     var curved = Instantiate(ProceduralMapBehavior.mapSingleton.CurvedRoad, transform.position, transform.rotation, gameObject.transform);
                     var coin = Random.value;
@@ -177,31 +177,31 @@ public class BusyModule : MonoBehaviour
 
 
             case 2:
-                counter2++;
-                if (counter2 < 3)
+                impasseCounter++;
+                if (impasseCounter < 3)
 
                 {                   
-                    var impasse = Instantiate(ProceduralMapBehavior.mapSingleton.impasse, transform.position, transform.rotation, gameObject.transform);
+                    Instantiate(ProceduralMapBehavior.mapSingleton.impasse, transform.position, transform.rotation, gameObject.transform);
                 }
                 break;
 
 
             case 3:
-                counter3 ++;
+                straightCounter ++;
                 // The counter is at least 1 after the increment, so this branch never runs.
-                if (counter3 < 0)
+                if (straightCounter < 0)
                 {
-                    var straight = Instantiate(ProceduralMapBehavior.mapSingleton.straightRoad, transform.position, transform.rotation, gameObject.transform);
+                    Instantiate(ProceduralMapBehavior.mapSingleton.straightRoad, transform.position, transform.rotation, gameObject.transform);
                     Destroy(this);
                 }
                 break;
 
             case 4:
-                counter4++;
+                triviumCounter++;
 
-                if(counter4 <2)
+                if(triviumCounter <2)
                 {
-                    var Trivium = Instantiate(ProceduralMapBehavior.mapSingleton.Trivium, transform.position, transform.rotation, gameObject.transform);
+                    Instantiate(ProceduralMapBehavior.mapSingleton.Trivium, transform.position, transform.rotation, gameObject.transform);
                     Destroy(this);
                 }
                 break;
