@@ -21,8 +21,7 @@ public class BitchWhistle : MonoBehaviour
     {
         // A random first delay between 0 and WhistleFrequency keeps several whistlers from
         // sounding together.
-        float tempTimeBetweenWhistles = Random.Range(0, WhistleFrequency);      // at the beginning make the the whistles not sync
-        yield return new WaitForSeconds(tempTimeBetweenWhistles);
+        yield return new WaitForSeconds(Random.Range(0, WhistleFrequency));
 
         while (true)
         {

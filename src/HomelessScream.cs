@@ -19,11 +19,8 @@ public class HomelessScream : MonoBehaviour
 
     IEnumerator HomelessScreamingEnumerator()
     {
-        //---              at the beginning make the the screams not sync              ---
-
-        float tempTimeBetweenScreams = Random.Range(0, ScreamFrequency);
         // Delays the first scream so several screamers do not start in sync.
-        yield return new WaitForSeconds(tempTimeBetweenScreams);               
+        yield return new WaitForSeconds(Random.Range(0, ScreamFrequency));
 
         while (true)
         {
