@@ -24,7 +24,7 @@ public class LoadMainSceneBehaviour : MonoBehaviour
     {
         // AsyncOperation progress is 0.9 once loading is finished, so +0.25 fills the bar past 1,
         // where Image clamps it.
-        LoadingBar.fillAmount = (AsyncLoadScene.progress + 0.25f);
+        LoadingBar.fillAmount = AsyncLoadScene.progress + 0.25f;
     }
 
     IEnumerator LoadMainScene()

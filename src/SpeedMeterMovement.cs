@@ -21,7 +21,7 @@ public class SpeedMeterMovement : MonoBehaviour
     void Update()
     {
         // Clamped so speeds above MaxSpeed pin the needle at the end of the clip.
-        AnimationPoint = Mathf.Clamp01((speed / MaxSpeed));
+        AnimationPoint = Mathf.Clamp01(speed / MaxSpeed);
         TargetAnimator.Play("Rotation", 0, AnimationPoint);
     }
 
