@@ -61,7 +61,7 @@ public class BusyModule : MonoBehaviour
 
             if (chooseBlock < 0.45f)
             {
-                //CurvedRaod
+                //CurvedRoad
                 if (ProceduralMapBehavior.mapSingleton.currentBlocks <= ProceduralMapBehavior.mapSingleton.blocks)
                 {
                     // Parented to the slot, so destroying the slot object also destroys the pieces

@@ -45,7 +45,7 @@ public class LoseAndWinManager : MonoBehaviour
             RadioSelector.Singleton.StopRadio();
             RuntimeManager.PlayOneShot(FmodLoseEvent);
             print("LoseEvent");
-            StartCoroutine(WaitForTheReload(0));
+            StartCoroutine(WaitForTheCredits(0));
             doOnce = true;
         }
     }
@@ -57,12 +57,12 @@ public class LoseAndWinManager : MonoBehaviour
             RadioSelector.Singleton.StopRadio();
             RuntimeManager.PlayOneShot(FmodWinEvent);
             print("WinEvent");
-            StartCoroutine(WaitForTheReload(1));
+            StartCoroutine(WaitForTheCredits(1));
             doOnce = true;
         }
     }
 
-    IEnumerator WaitForTheReload(int winOrLose)
+    IEnumerator WaitForTheCredits(int winOrLose)
     {
         // The camera is detached before the car is disabled so it stays in the scene.
         MainCamera.SetParent(null, true);
